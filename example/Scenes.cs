@@ -25,8 +25,7 @@ public static class Scenes
         SceneManager.buildList.Add(("StartMenu", () =>
         {
             var menu = new GameObject("Menu").AddComponent<MainMenu>();
-            AddButton("Play", menu.PlayGame, null);
-            AddButton("Quit", menu.QuitGame, null);
+            AddMenuButtons(menu.PlayGame, menu.QuitGame);
         }));
         SceneManager.buildList.Add(("HallwayCutsceneScene", () =>
         {
@@ -50,9 +49,14 @@ public static class Scenes
         SceneManager.buildList.Add(("WinScene", () =>
         {
             var menu = new GameObject("Menu").AddComponent<WinMenu>();
-            AddButton("Play", menu.PlayGame, null);
-            AddButton("Quit", menu.QuitGame, null);
+            AddMenuButtons(menu.PlayGame, menu.QuitGame);
         }));
+    }
+
+    static void AddMenuButtons(UnityAction play, UnityAction quit)
+    {
+        AddButton("Play", play, null);
+        AddButton("Quit", quit, null);
     }
 
     // The quiz panel, its manager and the pause menu. The buttons are wired by method name, as the
