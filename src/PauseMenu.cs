@@ -45,8 +45,9 @@ public class PauseMenu : MonoBehaviour
 
 	public void LoadMenu()
 	{
-		// Reset before loading, because the time scale carries over into the next scene.
+		// Reset before loading, because the time scale and the static pause flag carry over into the next scene.
 		Time.timeScale = 1f;
+		GameIsPaused = false;
 		SceneManager.LoadScene("StartMenu");
 	}
 
