@@ -187,7 +187,6 @@ public class GameManager : MonoBehaviour
             // slide ends.
             if(questionPanel.transform.position.y > -6)
             {
-                var dotSpeed = 10f * Time.deltaTime;
                 // Moves down 8 units per second, scaled by frame time.
                 questionPanel.transform.Translate(Vector3.up * -8 * Time.deltaTime);
             }
